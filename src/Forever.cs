@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class Forever : MonoBehaviour {
+
+	public static Forever newf;
+
+	void Awake () {
+		if(newf){
+			Destroy(gameObject);
+		}else{
+			newf = this;
+			DontDestroyOnLoad(transform.gameObject);
+		}
+	}
+	
+	// Use this for initialization
+	void Start () {
+	
+	}
+
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,126 @@
+using UnityEngine;
+
+public class GameDialogs : MonoBehaviour {
+
+	public GameObject success;
+	public GameObject failed;
+	public GameObject timesup;
+	public GameObject gameover;
+	public GameObject paused;
+	public GameObject allBG;
+	public GameObject gearpad, breakpad, racepad;
+	
+	public TextMesh timesuccess, timefail;
+	public GameObject btn_Paused;
+
+	private AudioClip levelcomplete;
+	private AudioClip levelfail;
+	
+	void Awake () {
+			MoPubAds.loadAd(MoPubAds._interstitialOnGpEndId);
+			MoPubAds.hideBanner();
+	}
+
+	// Use this for initialization
+	void Start () {
+		Time.timeScale = 1f;
+		btn_Paused = GameObject.Find("excavatorcontrollers/pause");	
+
+		levelcomplete = (AudioClip)Resources.Load<AudioClip>("complete");  
+		levelfail = (AudioClip)Resources.Load<AudioClip>("fail");  
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	
+	public void ShowAdd(){
+		btn_Paused.SetActive(false);
+			MoPubAds.showAd(MoPubAds._interstitialOnGpEndId);
+	}
+	
+	
+	public void Dia_Success(){
+		TimeController.isGamePaused = true;
+
+		audio.PlayOneShot(levelcomplete);
+		success.SetActive(true);
+		allBG.SetActive(true);
+		DisableVehControls(false);
+		ShowAdd();
+
+		PlayerPrefs.SetInt("LevelOpen",Application.loadedLevel-1);
+
+
+		int prevCash = PlayerPrefs.GetInt("Cash");
+		int addCash =( Application.loadedLevel-2)*1000;
+		if(prevCash < addCash)
+				PlayerPrefs.SetInt("Cash",(Application.loadedLevel-2)*1000);
+
+	}
+	
+	public void Dia_Failed(){
+		TimeController.isGamePaused = true;
+		audio.PlayOneShot(levelfail);
+		failed.SetActive(true);
+		allBG.SetActive(true);
+		DisableVehControls(false);
+		ShowAdd();
+	}
+	public void Dia_Paused(bool a){
+
+		paused.SetActive(a);
+		allBG.SetActive(a);
+		DisableVehControls(!a);
+		if(a){
+			MoPubAds.showBanner();
+		}else{
+				MoPubAds.hideBanner();
+		}
+		
+	}
+	public void Dia_GameOver(){
+		TimeController.isGamePaused = true;
+		gameover.SetActive(true);
+		allBG.SetActive(true);
+		DisableVehControls(false);
+		ShowAdd();
+	}
+	public void Dia_TimesUp(){
+		audio.PlayOneShot(levelfail);
+		TimeController.isGamePaused = true;
+		timesup.SetActive(true);
+		allBG.SetActive(true);
+		DisableVehControls(false);
+		ShowAdd();
+	}
+	
+	public void DisableVehControls(bool a){
+		gearpad.SetActive(a);
+		breakpad.SetActive(a);
+		racepad.SetActive(a);
+		
+	}
+	
+	public void Btn_Main(){
+		Debug.Log("Main Clicked");
+		Application.LoadLevel(0);
+	}
+	
+	public void Btn_Restart(){
+		ShowAdd();
+		Application.LoadLevel(Application.loadedLevel);
+	}
+	
+	public void Btn_Next(){
+		Application.LoadLevel(Application.loadedLevel+1);
+	}
+	
+	public void Btn_Resume(){
+		Dia_Paused(false);
+		TimeController.isGamePaused = false;
+		Time.timeScale = 1f;
+	}
+	
+}
