@@ -1,0 +1,130 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Builds the few objects a script needs, as a scene holds them, on a fresh engine.</summary>
+static class H
+{
+	public static void Scene(int index, string name, Action build)
+	{
+		Fresh();
+		Engine.AddScene(index, name, build);
+		Engine.Load(index);
+	}
+
+	/// <summary>A menu scene of the example, loaded on a fresh engine.</summary>
+	public static void Menu(int index)
+	{
+		Fresh();
+		Menus.Register();
+		Engine.Load(index);
+	}
+
+	static void Fresh()
+	{
+		Engine.Reset();
+		MoPubAds.loaded.Clear();
+		MoPubAds.shown.Clear();
+		MoPubAds.bannerShown = false;
+		GameSetup.isLevelFinish = TruckDetection.f1 = TruckDetection.f2 = mainmenu.isBack = false;
+		TimeController.isGamePaused = TimeController.isTimeOver = false;
+		Forever.newf = null;
+	}
+
+	public static GameObject Go(string name, GameObject parent = null, bool active = true)
+	{
+		GameObject go = Menus.Button(name, 0, 0, parent, false);
+		go.SetActive(active);
+		return go;
+	}
+
+	public static T Add<T>(this GameObject go) where T : Component, new()
+	{
+		return go.AddComponent<T>();
+	}
+
+	public static GameObject Find(string name)
+	{
+		return GameObject.Find(name);
+	}
+
+	public static void Click(string name)
+	{
+		Menus.Click(GameObject.Find(name));
+	}
+
+	/// <summary>Fills the script's unset GameObject fields with inactive objects named after them, and its TextMesh fields.</summary>
+	public static T Fill<T>(T script) where T : Component
+	{
+		foreach (FieldInfo f in typeof(T).GetFields())
+			if (f.GetValue(script) == null && f.FieldType == typeof(GameObject))
+				f.SetValue(script, Go(f.Name, null, false));
+			else if (f.GetValue(script) == null && f.FieldType == typeof(TextMesh))
+				f.SetValue(script, Go(f.Name).Add<TextMesh>());
+		return script;
+	}
+
+	/// <summary>A vehicle with four wheels, its pads in front of the camera and CarController with Rotation.</summary>
+	public static CarController Car(string name, GameObject cam)
+	{
+		GameObject car = Go(name);
+		car.Add<Rigidbody>().mass = 1000;
+		car.Add<AudioSource>();
+		car.Add<BoxCollider>();
+		CarController cc = car.Add<CarController>();
+		cc.wheels = new Transform[4];
+		for (int i = 0; i < 4; i++)
+			(cc.wheels[i] = Go("wheel" + i, car).transform).gameObject.Add<WheelCollider>();
+		cc.frdisks = new[] { cc.wheels[0], cc.wheels[1] };
+		cc.tyre = new Transform[0];
+		cc.enginePower = 100;
+		cc.maxSpeed = 50;
+		cc.hcamera = cam.camera;
+		cc.GasPad = Menus.Button(name + "gas", 0, -3);
+		cc.BreakPad = Menus.Button(name + "brake", 0, -3.5f);
+		cc.GearPad = Menus.Button(name + "gear", 0, 1);
+		cc.joystick = Menus.Button(name + "joystick", -6, -3);
+		car.Add<Rotation>();
+		return cc;
+	}
+
+	/// <summary>A level's camera named and tagged MainCamera, with an AudioSource and the given script.</summary>
+	public static T Cam<T>() where T : Component, new()
+	{
+		T script = Menus.MainCamera<T>();
+		script.gameObject.name = "MainCamera";
+		return script;
+	}
+
+	/// <summary>GameDialogs on the camera, with its dialogs and the "excavatorcontrollers/pause" button.</summary>
+	public static GameDialogs Dialogs(GameObject cam)
+	{
+		Go("pause", Go("excavatorcontrollers"));
+		GameDialogs dialogs = cam.Add<GameDialogs>();
+		Fill(dialogs).gearpad.SetActive(true);
+		dialogs.breakpad.SetActive(true);
+		dialogs.racepad.SetActive(true);
+		return dialogs;
+	}
+
+	/// <summary>GameSetup and Missions on the camera, the transport and its back part with driving off.</summary>
+	public static GameSetup Setup(GameObject cam)
+	{
+		GameSetup setup = cam.Add<GameSetup>();
+		Missions missions = cam.Add<Missions>();
+		missions.missionText = Go("mission").Add<TextMesh>();
+		missions.missionStatement = "Load the truck";
+		setup.maxTime = 60;
+		setup.transport = Car("transport", cam).gameObject;
+		setup.BackPart = Car("backpart", cam).gameObject;
+		foreach (GameObject vehicle in new[] { setup.transport, setup.BackPart })
+			vehicle.GetComponent<CarController>().enabled = vehicle.GetComponent<Rotation>().enabled = false;
+		setup.truckTextures = new Texture[] { new Texture(), new Texture(), new Texture(), new Texture() };
+		setup.truckMaterial = new Material();
+		setup.Gp = new AudioClip();
+		return Fill(setup);
+	}
+}
