@@ -183,8 +183,8 @@ public class GameSetup : MonoBehaviour {
 			audio.PlayOneShot(levelComplete);
 			MoPubAds.showAd(MoPubAds._interstitialOnGpEndId);
 			
-			if (PlayerPrefs.GetInt("LevelOpen") < Application.loadedLevel) {
-				PlayerPrefs.SetInt("LevelOpen",Application.loadedLevel);
+			if (PlayerPrefs.GetInt("LevelOpen") < Application.loadedLevel-1) {
+				PlayerPrefs.SetInt("LevelOpen",Application.loadedLevel-1);
 			}
 		}
 	}
@@ -299,6 +299,7 @@ public class GameSetup : MonoBehaviour {
 			}
 			audio.clip = Gp;
 			audio.loop = true;
+			audio.Play();
 		
 		audio.PlayOneShot(buttonSound);
 		levelDialogue.SetActive(true);
