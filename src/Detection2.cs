@@ -31,7 +31,7 @@ public class Detection2 : MonoBehaviour {
 		GetComponent<CarController>().Pause(true);
 		GetComponent<Rotation>().enabled=false;
 		yield return new WaitForSeconds(t);
-		GameObject.FindWithTag("MainCamera").SendMessageUpwards("ChangeTarget");
+		GameObject.FindWithTag("MainCamera").SendMessageUpwards("ChangeCameraOnTruck");
 		GameObject.FindWithTag("MainCamera").GetComponent<VehicleController>().ChangeCar();
 	}
 

@@ -132,7 +132,7 @@ public class excavatormovement : MonoBehaviour {
 			dumperArrow.SetActive(true);
 			joystick.SetActive(false);
 
-			GameObject.FindWithTag("MainCamera").SendMessageUpwards("ChangeTarget");
+			GameObject.FindWithTag("MainCamera").SendMessageUpwards("ChangeCameraOnTruck");
 			
 			GameObject.FindWithTag("MainCamera").GetComponent<VehicleController>().ChangeCar();
 			
