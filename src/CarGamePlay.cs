@@ -12,7 +12,12 @@ public class CarGamePlay : MonoBehaviour {
 
 	void Start () 
 	{
-	
+		carResetPositions = new Vector3[car.Length];
+		carResetRotation = new Vector3[car.Length];
+		for (int i = 0; i < car.Length; i++) {
+			carResetPositions [i] = car [i].transform.position;
+			carResetRotation [i] = car [i].transform.eulerAngles;
+		}
 	}
 	
 	// Update is called once per frame

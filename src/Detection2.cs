@@ -52,6 +52,7 @@ public class Detection2 : MonoBehaviour {
 				jalnotraLife[lifeCount-1].SetActive(false);
 				if(lifeCount >1)
 				{
+					lifeCount--;
 				}
 				else
 				{

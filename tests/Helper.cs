@@ -127,4 +127,24 @@ static class H
 		setup.Gp = new AudioClip();
 		return Fill(setup);
 	}
+
+	public static GameObject dumper;
+
+	/// <summary>The camera's VehicleController, with the excavator and the dumper, and SmoothFollow on the excavator.</summary>
+	public static VehicleController Vehicles()
+	{
+		VehicleController vehicles = Cam<VehicleController>();
+		GameObject cam = vehicles.gameObject;
+		cam.Add<AudioListener>();
+		vehicles.excavator1 = Car("excavator", cam).gameObject;
+		dumper = vehicles.dumper = Car("dumper", cam).gameObject;
+		dumper.GetComponent<CarController>().enabled = dumper.GetComponent<Rotation>().enabled = false;
+		vehicles.exc = new[] { Go("exc0"), Go("exc1"), Go("exc2") };
+		SmoothFollow follow = cam.Add<SmoothFollow>();
+		follow.carPlayScript = cam.Add<CarGamePlay>();
+		follow.carPlayScript.car = new GameObject[0];
+		follow.targets = new[] { vehicles.excavator1.transform, vehicles.excavator1.transform };
+		follow.target2 = new[] { dumper.transform };
+		return vehicles;
+	}
 }

@@ -120,27 +120,15 @@ public class VehicleTests
 		Assert.Equal(0, car.steer);
 	}
 
-	static GameObject dumper;
-
-	static VehicleController Vehicles()
-	{
-		VehicleController vehicles = H.Cam<VehicleController>();
-		GameObject cam = vehicles.gameObject;
-		cam.Add<AudioListener>();
-		vehicles.excavator1 = H.Car("excavator", cam).gameObject;
-		dumper = vehicles.dumper = H.Car("dumper", cam).gameObject;
-		dumper.GetComponent<CarController>().enabled = dumper.GetComponent<Rotation>().enabled = false;
-		vehicles.exc = new[] { H.Go("exc0"), H.Go("exc1"), H.Go("exc2") };
-		return vehicles;
-	}
 
 	[Fact]
 	public void J11_VehicleSwitch()
 	{
 		VehicleController vehicles = null;
-		H.Scene(3, "level1", () => vehicles = Vehicles());
+		H.Scene(3, "level1", () => vehicles = H.Vehicles());
 		PlayerPrefs.SetInt("choice", 1);
 		Engine.Frame();
+		GameObject dumper = vehicles.dumper;
 		Assert.True(dumper.rigidbody.isKinematic);
 		Assert.Equal(new[] { false, true, false }, System.Array.ConvertAll(vehicles.exc, e => e.activeSelf));
 		CarController driving = dumper.GetComponent<CarController>();
@@ -161,12 +149,7 @@ public class VehicleTests
 	{
 		H.Scene(3, "level1", () =>
 		{
-			VehicleController vehicles = Vehicles();
-			SmoothFollow follow = vehicles.gameObject.Add<SmoothFollow>();
-			follow.carPlayScript = vehicles.gameObject.Add<CarGamePlay>();
-			follow.carPlayScript.car = new GameObject[0];
-			follow.targets = new[] { vehicles.excavator1.transform, vehicles.excavator1.transform };
-			follow.target2 = new[] { dumper.transform };
+			VehicleController vehicles = H.Vehicles();
 			GameObject excavator = H.Go("excavatorarm");
 			excavator.Add<Animation>()["Take 001"].length = 3;
 			digger = H.Fill(excavator.Add<excavatormovement>());
@@ -193,9 +176,9 @@ public class VehicleTests
 		Assert.False(digger.dumperArrow.activeSelf);
 		Engine.Run(0.2f);
 		Assert.True(digger.dumperArrow.activeSelf && !digger.joystick.activeSelf);
-		Assert.True(dumper.GetComponent<CarController>().enabled);
+		Assert.True(H.dumper.GetComponent<CarController>().enabled);
 		Engine.Frame();
-		Assert.Same(dumper.transform, Camera.main.GetComponent<SmoothFollow>().target);
+		Assert.Same(H.dumper.transform, Camera.main.GetComponent<SmoothFollow>().target);
 		Assert.DoesNotContain(Engine.log, l => l.StartsWith("Error"));
 	}
 
