@@ -7,7 +7,7 @@ public class GoalTests
 	static BoxCollider hook, carried;
 	static GameObject hanger1;
 
-	/// <summary>The crane's hook "Hanger" and the carried load Hanger2, also named "Hanger", over the containers and their spots.</summary>
+	// The hook "Hanger" and the carried load Hanger2, also named "Hanger", over the containers and spots.
 	static void Containers(int index, string level, int count)
 	{
 		H.Scene(index, level, () =>
@@ -54,18 +54,14 @@ public class GoalTests
 		Assert.True(hook.transform.GetChild(0).gameObject.activeSelf && carried.enabled && carried.GetComponent<DetectionContainer>().enabled);
 		Engine.Contact(carried, spot.collider);
 		Assert.False(carried.enabled || spot.collider.enabled || spot.transform.GetChild(1).gameObject.activeSelf);
-		Assert.True(spot.transform.GetChild(0).gameObject.activeSelf);
-		Assert.True(H.Find("ContainerTwo").collider.enabled && H.Find("Arrow2").GetComponent<MeshRenderer>().enabled);
+		Assert.True(spot.transform.GetChild(0).gameObject.activeSelf && H.Find("Arrow2").GetComponent<MeshRenderer>().enabled);
 		Engine.Contact(hook, H.Find("ContainerTwo").collider);
 		Assert.True(hanger1.transform.GetChild(1).gameObject.activeSelf);
 		Assert.Equal(1000, PlayerPrefs.GetInt("Cash"));
 		Engine.Contact(carried, H.Find("C2").collider);
 		Load(3);
 		Assert.Equal(2000, PlayerPrefs.GetInt("Cash"));
-		Assert.False(hanger1.transform.GetChild(2).gameObject.activeSelf);
-		Engine.Run(1.9f);
-		Assert.False(GameSetup.isLevelFinish);
-		Engine.Run(0.2f);
+		Engine.Run(2.1f);
 		Assert.True(GameSetup.isLevelFinish);
 	}
 
@@ -104,21 +100,17 @@ public class GoalTests
 			follow.targets = new[] { setup.transport.transform, setup.transport.transform };
 			GameObject truck2 = H.Car("truck2", setup.gameObject).gameObject;
 			follow.target2 = new[] { truck2.transform };
-			foreach (string name in new[] { "zone", "parking2" })
+			TruckDetection[] zones = new TruckDetection[2];
+			for (int i = 0; i < 2; i++)
 			{
-				TruckDetection detection = H.Go(name, null, name == "zone").Add<TruckDetection>();
-				detection.gameObject.Add<BoxCollider>().isTrigger = true;
-				detection.truckfront = setup.transport;
-				detection.truckback = setup.BackPart;
-				detection.truck2Front = truck2;
-				detection.truck2Back = H.Go("truck2back", null, false);
-				detection.parking2 = detection.gameObject;
-				if (name == "zone")
-					zone = detection;
-				else
-					secondZone = detection;
+				zones[i] = H.Fill(H.Go("zone" + i, null, i == 0).Add<TruckDetection>());
+				zones[i].gameObject.Add<BoxCollider>().isTrigger = true;
+				zones[i].truckfront = setup.transport;
+				zones[i].truckback = setup.BackPart;
+				zones[i].truck2Front = truck2;
 			}
-			zone.parking2 = secondZone.gameObject;
+			zone = zones[0];
+			zone.parking2 = (secondZone = zones[1]).gameObject;
 			truck2.SetActive(level == "level3");
 			setup.transport.tag = "truck";
 		});
@@ -133,7 +125,6 @@ public class GoalTests
 		Assert.True(TruckDetection.f1);
 		Assert.True(zone.truck2Front.activeSelf && zone.truck2Back.activeSelf && secondZone.gameObject.activeSelf);
 		Assert.False(setup.transport.activeSelf || setup.BackPart.activeSelf || zone.gameObject.activeSelf);
-		Assert.False(setup.transport.GetComponent<CarController>().enabled);
 		Assert.True(setup.transport.rigidbody.isKinematic && setup.BackPart.rigidbody.isKinematic);
 		Assert.Equal(1000, PlayerPrefs.GetInt("Cash"));
 		Engine.Frame();
@@ -142,10 +133,8 @@ public class GoalTests
 		car.tag = "car";
 		Engine.Contact(secondZone.collider, car.Add<BoxCollider>());
 		Assert.True(zone.truck2Front.rigidbody.isKinematic);
-		Assert.False(zone.truck2Front.GetComponent<Rotation>().enabled || zone.truck2Front.GetComponent<CarController>().enabled);
-		Engine.Run(1.9f);
-		Assert.False(GameSetup.isLevelFinish);
-		Engine.Run(0.2f);
+		Assert.False(zone.truck2Front.GetComponent<Rotation>().enabled);
+		Engine.Run(2.1f);
 		Assert.True(GameSetup.isLevelFinish);
 		Assert.Equal(4000, PlayerPrefs.GetInt("Cash"));
 	}

@@ -5,7 +5,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Builds the few objects a script needs, as a scene holds them, on a fresh engine.</summary>
+// Builds the few objects a script needs, as a scene holds them, on a fresh engine.
 static class H
 {
 	public static void Scene(int index, string name, Action build)
@@ -15,7 +15,6 @@ static class H
 		Engine.Load(index);
 	}
 
-	/// <summary>A menu scene of the example, loaded on a fresh engine.</summary>
 	public static void Menu(int index)
 	{
 		Fresh();
@@ -56,7 +55,7 @@ static class H
 		Menus.Click(GameObject.Find(name));
 	}
 
-	/// <summary>Fills the script's unset GameObject fields with inactive objects named after them, and its TextMesh fields.</summary>
+	// Fills unset GameObject fields with inactive objects named after them, and TextMesh fields.
 	public static T Fill<T>(T script) where T : Component
 	{
 		foreach (FieldInfo f in typeof(T).GetFields())
@@ -67,7 +66,7 @@ static class H
 		return script;
 	}
 
-	/// <summary>A vehicle with four wheels, its pads in front of the camera and CarController with Rotation.</summary>
+	// A vehicle with four wheels, its pads in front of the camera, CarController and Rotation.
 	public static CarController Car(string name, GameObject cam)
 	{
 		GameObject car = Go(name);
@@ -91,7 +90,6 @@ static class H
 		return cc;
 	}
 
-	/// <summary>A level's camera named and tagged MainCamera, with an AudioSource and the given script.</summary>
 	public static T Cam<T>() where T : Component, new()
 	{
 		T script = Menus.MainCamera<T>();
@@ -99,7 +97,6 @@ static class H
 		return script;
 	}
 
-	/// <summary>GameDialogs on the camera, with its dialogs and the "excavatorcontrollers/pause" button.</summary>
 	public static GameDialogs Dialogs(GameObject cam)
 	{
 		Go("pause", Go("excavatorcontrollers"));
@@ -110,7 +107,7 @@ static class H
 		return dialogs;
 	}
 
-	/// <summary>GameSetup and Missions on the camera, the transport and its back part with driving off.</summary>
+	// GameSetup and Missions on the camera; the transport and its back part not driving yet.
 	public static GameSetup Setup(GameObject cam)
 	{
 		GameSetup setup = cam.Add<GameSetup>();
@@ -130,7 +127,7 @@ static class H
 
 	public static GameObject dumper;
 
-	/// <summary>The camera's VehicleController, with the excavator and the dumper, and SmoothFollow on the excavator.</summary>
+	// VehicleController with the excavator and the dumper, SmoothFollow on the excavator.
 	public static VehicleController Vehicles()
 	{
 		VehicleController vehicles = Cam<VehicleController>();

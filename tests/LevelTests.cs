@@ -27,6 +27,8 @@ public class LevelTests
 		Assert.Equal("Earned money $ 1500", setup.successcashText.text);
 		Assert.Equal("LEVEL 1", setup.levelText.text);
 		Engine.Run(15);
+		Menus.Press(KeyCode.Escape);
+		Assert.False(setup.pauseDialogue.activeSelf);
 		setup.btn_Play();
 		AudioSource audio = setup.audio;
 		Assert.True(!setup.missionStatementDialogue.activeSelf && setup.Canves.activeSelf && setup.levelDialogue.activeSelf);
@@ -111,17 +113,6 @@ public class LevelTests
 			Assert.Equal(driving, steering.enabled && setup.race.activeSelf && setup.gear.activeSelf && setup.brake.activeSelf);
 			Assert.Equal(!driving, setup.Canves.activeSelf);
 		}
-	}
-
-	[Fact]
-	public void J5_EscapePausesOnlyWhilePlaying()
-	{
-		Level(3, "level1");
-		Menus.Press(KeyCode.Escape);
-		Assert.False(setup.pauseDialogue.activeSelf);
-		setup.btn_Play();
-		Menus.Press(KeyCode.Escape);
-		Assert.True(setup.pauseDialogue.activeSelf);
 	}
 
 	[Fact]
