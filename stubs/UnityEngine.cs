@@ -305,7 +305,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return (Transform)components[0]; } }
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy { get { return active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
@@ -587,8 +586,6 @@ namespace UnityEngine
 			this.y = y;
 		}
 
-		public static Vector2 zero { get { return new Vector2(0, 0); } }
-
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
 
@@ -862,8 +859,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Vector3 point;
-		public float distance;
 	}
 
 	public static class Physics
@@ -903,7 +898,7 @@ namespace UnityEngine
 				}
 				if (near >= 0 && near <= far)
 				{
-					hitInfo = new RaycastHit { collider = box, distance = near, point = origin + direction * near };
+					hitInfo = new RaycastHit { collider = box };
 					distance = near;
 				}
 			}
@@ -974,8 +969,6 @@ namespace UnityEngine
 		{
 			collider = other;
 		}
-
-		public GameObject gameObject { get { return collider.gameObject; } }
 	}
 
 	public enum RigidbodyInterpolation { None, Interpolate, Extrapolate }
