@@ -111,8 +111,8 @@ namespace UnityEngine
 			{
 				object load = pendingLoad;
 				pendingLoad = null;
-				int index = load is string ? scenes.FirstOrDefault(s => s.Value.Key == (string)load).Key : (int)load;
-				if (scenes.ContainsKey(index) && (!(load is string) || scenes[index].Key == (string)load))
+				int index = load is string ? scenes.Where(s => s.Value.Key == (string)load).Select(s => s.Key).DefaultIfEmpty(-1).First() : (int)load;
+				if (scenes.ContainsKey(index))
 					Load(index);
 				else
 					Debug.LogError("Level '" + load + "' couldn't be loaded because it has not been added to the build settings.");
