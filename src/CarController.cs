@@ -232,7 +232,7 @@ public class CarController : MonoBehaviour {
 				if (Physics.Raycast(ray, out hit)) {
 
 					if (Input.GetMouseButton(0)) {
-						if(hit.collider.gameObject == hornButton && !EngineStart){
+						if(hit.collider.gameObject == hornButton && EngineStart){
 							audio.PlayOneShot(hornSound);
 						}
 						if(hit.collider.gameObject == GasPad ){
@@ -298,7 +298,7 @@ public class CarController : MonoBehaviour {
 					if (Physics.Raycast(ray, out hit) ) {
 						if (touch.phase == TouchPhase.Began) {
 
-							if(hit.collider.gameObject == hornButton && StartTheCar){
+							if(hit.collider.gameObject == hornButton && EngineStart){
 								audio.PlayOneShot(hornSound);
 							}
 							if(hit.collider.gameObject == GasPad ){
@@ -426,14 +426,20 @@ public class CarController : MonoBehaviour {
 					GetCollider(5).brakeTorque = brake;
 				}
 				
+				GetCollider(0).motorTorque = 0;
+				GetCollider(1).motorTorque = 0;
 				GetCollider(2).motorTorque = 0;
 				GetCollider(3).motorTorque = 0;
 				
 			}else{
 				GetCollider(0).brakeTorque = 0;
 				GetCollider(1).brakeTorque = 0;
-				GetCollider(2).brakeTorque = 0;
-				GetCollider(3).brakeTorque = 0;
+				GetCollider(2).brakeTorque = apply_gas ? 0 : deacclerationSpeed;
+				GetCollider(3).brakeTorque = apply_gas ? 0 : deacclerationSpeed;
+				if(gameObject.tag == "truck"){
+					GetCollider(4).brakeTorque = apply_gas ? 0 : deacclerationSpeed;
+					GetCollider(5).brakeTorque = apply_gas ? 0 : deacclerationSpeed;
+				}
 					
 				GetCollider(2).motorTorque = power;
 				GetCollider(3).motorTorque = power;

@@ -50,7 +50,8 @@ public class GameDialogs : MonoBehaviour {
 		DisableVehControls(false);
 		ShowAdd();
 
-		PlayerPrefs.SetInt("LevelOpen",Application.loadedLevel-1);
+		if(PlayerPrefs.GetInt("LevelOpen") < Application.loadedLevel-1)
+			PlayerPrefs.SetInt("LevelOpen",Application.loadedLevel-1);
 
 
 		int prevCash = PlayerPrefs.GetInt("Cash");

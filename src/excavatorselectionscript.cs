@@ -205,6 +205,7 @@ public class excavatorselectionscript : MonoBehaviour
                                 if (PlayerPrefs.GetInt("Cash") >= 5000)
                                 {
                                     PlayerPrefs.SetInt("redtruckstatus", 1);
+                                    leftSelectButton.SetActive(true);
                                     PlayerPrefs.SetInt("Cash", PlayerPrefs.GetInt("Cash") - 5000);
                                     cash.text = PlayerPrefs.GetInt("Cash") + "$";
                                 }
@@ -229,6 +230,7 @@ public class excavatorselectionscript : MonoBehaviour
                                     if (PlayerPrefs.GetInt("Cash") >= 8000)
                                     {
                                         PlayerPrefs.SetInt("backtruckstatus", 1);
+                                        leftSelectButton.SetActive(true);
                                         PlayerPrefs.SetInt("Cash", PlayerPrefs.GetInt("Cash") - 8000);
                                         cash.text = PlayerPrefs.GetInt("Cash") + "$";
                                     }

@@ -44,6 +44,7 @@ public class mainmenu : MonoBehaviour {
 			MoPubAds.showAd(MoPubAds._interstitialOnExit);
 			dialogexit.SetActive(true);
 			fb.SetActive(false);
+			exit.SetActive(false);
 			play.SetActive(false);
 			moreapps.SetActive(false);
 			Exitadd = true;		

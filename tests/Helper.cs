@@ -66,7 +66,7 @@ static class H
 		return script;
 	}
 
-	// A vehicle with four wheels, its pads in front of the camera, CarController and Rotation.
+	// A vehicle with six wheels, its pads in front of the camera, CarController and Rotation.
 	public static CarController Car(string name, GameObject cam)
 	{
 		GameObject car = Go(name);
@@ -74,8 +74,8 @@ static class H
 		car.Add<AudioSource>();
 		car.Add<BoxCollider>();
 		CarController cc = car.Add<CarController>();
-		cc.wheels = new Transform[4];
-		for (int i = 0; i < 4; i++)
+		cc.wheels = new Transform[6];
+		for (int i = 0; i < 6; i++)
 			(cc.wheels[i] = Go("wheel" + i, car).transform).gameObject.Add<WheelCollider>();
 		cc.frdisks = new[] { cc.wheels[0], cc.wheels[1] };
 		cc.tyre = new Transform[0];

@@ -132,8 +132,10 @@ public class LevelTests
 		Assert.Equal(4, PlayerPrefs.GetInt("LevelOpen"));
 		Assert.Equal(3000, PlayerPrefs.GetInt("Cash"));
 		PlayerPrefs.SetInt("Cash", 5000);
+		PlayerPrefs.SetInt("LevelOpen", 5);
 		dialogs.Dia_Success();
 		Assert.Equal(5000, PlayerPrefs.GetInt("Cash"));
+		Assert.Equal(5, PlayerPrefs.GetInt("LevelOpen"));
 		dialogs.Dia_Failed();
 		dialogs.Dia_GameOver();
 		dialogs.Dia_TimesUp();

@@ -11,6 +11,8 @@ public class VehicleTests
 		{
 			PlayerPrefs.SetInt("fourwheeldrive", fourWheelDrive);
 			car = H.Car("truck", H.Cam<AudioListener>().gameObject);
+			car.tag = "truck";
+			car.deacclerationSpeed = 9;
 			car.gearForward = car.joyForward = new Sprite();
 			car.gearReverse = car.joyReverse = new Sprite();
 		});
@@ -50,18 +52,20 @@ public class VehicleTests
 		Assert.Equal(730, OnScreen(car.GearPad).x, 2);
 		Hold(car.GasPad);
 		Engine.Run(0.2f);
-		Assert.Equal(new float[] { 0, 0, 60, 60 }, Torque());
+		Assert.Equal(new float[] { 0, 0, 60, 60, 0, 0 }, Torque());
 		Assert.True(car.carIdle_audio.pitch > 1.05f);
 		Hold(car.GasPad, false);
+		Assert.Equal(new float[] { 0, 0, 9, 9, 9, 9 }, Torque(true));
 		Hold(car.GearPad);
 		Hold(car.GearPad, false);
 		Assert.Same(car.gearReverse, car.GearPad.GetComponent<SpriteRenderer>().sprite);
 		Hold(car.GasPad);
-		Assert.Equal(new float[] { 0, 0, -60, -60 }, Torque());
+		Assert.Equal(new float[] { 0, 0, -60, -60, 0, 0 }, Torque());
+		Assert.Equal(new float[6], Torque(true));
 		Hold(car.GasPad, false);
 		Hold(car.BreakPad);
-		Assert.Equal(new float[] { 3, 3, 3, 3 }, Torque(true));
-		Assert.Equal(new float[] { 0, 0, 0, 0 }, Torque());
+		Assert.Equal(new float[] { 3, 3, 3, 3, 3, 3 }, Torque(true));
+		Assert.Equal(new float[6], Torque());
 		Engine.Contact(car.collider, H.Go("wall").Add<BoxCollider>());
 		Assert.Equal("collides", car.audio.oneShots[0].name);
 	}
@@ -72,15 +76,17 @@ public class VehicleTests
 		Drive(RuntimePlatform.Android, 1);
 		Touch(car.GasPad, TouchPhase.Began);
 		Touch(car.GasPad, TouchPhase.Stationary);
-		Assert.Equal(new float[] { 60, 60, 60, 60 }, Torque());
+		Assert.Equal(new float[] { 60, 60, 60, 60, 0, 0 }, Torque());
+		Touch(car.BreakPad, TouchPhase.Began);
+		Assert.Equal(new float[6], Torque());
 		Touch(car.GasPad, TouchPhase.Ended);
 		Engine.touches = new Touch[0];
 		Engine.Frame();
-		Assert.Equal(new float[] { 0, 0, 0, 0 }, Torque());
+		Assert.Equal(new float[6], Torque());
 		Touch(car.joystick, TouchPhase.Began);
 		Assert.Same(car.joyReverse, car.joystick.GetComponent<SpriteRenderer>().sprite);
 		Hold(car.GasPad);
-		Assert.Equal(new float[] { 0, 0, 0, 0 }, Torque());
+		Assert.Equal(new float[6], Torque());
 	}
 
 	[Fact]
@@ -89,8 +95,8 @@ public class VehicleTests
 		Drive();
 		car.Pause(true);
 		Hold(car.GasPad);
-		Assert.Equal(new float[] { 900, 900, 900, 900 }, Torque(true));
-		Assert.Equal(new float[] { 0, 0, 0, 0 }, Torque());
+		Assert.Equal(new float[] { 900, 900, 900, 900, 9, 9 }, Torque(true));
+		Assert.Equal(new float[6], Torque());
 		car.Pause(false);
 		foreach (bool paused in new[] { true, false })
 		{
@@ -98,7 +104,7 @@ public class VehicleTests
 			TimeController.isGamePaused = paused;
 			TimeController.isTimeOver = !paused;
 			Hold(car.GasPad);
-			Assert.Equal(new float[] { 0, 0, 0, 0 }, Torque());
+			Assert.Equal(new float[6], Torque());
 		}
 	}
 
