@@ -51,8 +51,8 @@ public class CarController : MonoBehaviour {
 	void Start(){
 		
 		collisionSound = Resources.Load<AudioClip>("collides");
-		sound_carIdle = (AudioClip)Resources.Load<AudioClip>("car_engine");     
-		sound_raceUp = (AudioClip)Resources.Load<AudioClip>("car_engine");
+		sound_carIdle = Resources.Load<AudioClip>("car_engine");     
+		sound_raceUp = Resources.Load<AudioClip>("car_engine");
 		isGameStart = true;
 		yamount = 0;
 		rigidbody.interpolation = RigidbodyInterpolation.Interpolate;
@@ -88,7 +88,7 @@ public class CarController : MonoBehaviour {
 		
 		divider = 270/ (float)PlayerPrefs.GetInt("steer",15);
               
-                isFourWheelDrive =  PlayerPrefs.GetInt("fourwheeldrive")==1?true:false;
+                isFourWheelDrive =  PlayerPrefs.GetInt("fourwheeldrive")==1;
 		
 		handleTexture = (Texture2D)Resources.Load("handle", typeof(Texture2D));  
 		
@@ -410,7 +410,7 @@ public class CarController : MonoBehaviour {
 			}
 			
 			
-			power = power * enginePower * 1;
+			power = power * enginePower;
 			
 			GetCollider(0).steerAngle  = steer;
 			GetCollider(1).steerAngle  = steer;  

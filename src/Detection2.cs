@@ -20,7 +20,7 @@ public class Detection2 : MonoBehaviour {
 	
 	void Start () {
 		cam = GameObject.FindWithTag("MainCamera").camera;
-		crash = (AudioClip)Resources.Load<AudioClip>("collides");  
+		crash = Resources.Load<AudioClip>("collides");  
 	}
 	
 	void Update () {

@@ -26,8 +26,8 @@ public class GameDialogs : MonoBehaviour {
 		Time.timeScale = 1f;
 		btn_Paused = GameObject.Find("excavatorcontrollers/pause");	
 
-		levelcomplete = (AudioClip)Resources.Load<AudioClip>("complete");  
-		levelfail = (AudioClip)Resources.Load<AudioClip>("fail");  
+		levelcomplete = Resources.Load<AudioClip>("complete");  
+		levelfail = Resources.Load<AudioClip>("fail");  
 	}
 	
 	// Update is called once per frame
