@@ -120,7 +120,7 @@ public class GameSetup : MonoBehaviour {
 				if(Application.loadedLevelName == "level4" || Application.loadedLevelName == "level5")
 				{
 
-					if(TruckDetection.f1)
+					if(TruckDetection.isTruckParked)
 					{
 						miniMap.SetActive(true);
 						Canves.SetActive(true);
@@ -200,7 +200,7 @@ public class GameSetup : MonoBehaviour {
 		else 
 			if(Application.loadedLevelName == "level4" || Application.loadedLevelName == "level5")
 			{
-				if(TruckDetection.f1)
+				if(TruckDetection.isTruckParked)
 				{
 					Canves.SetActive(false);
 				}
@@ -237,7 +237,7 @@ public class GameSetup : MonoBehaviour {
 		else 
 			if(Application.loadedLevelName == "level4" || Application.loadedLevelName == "level5")
 			{
-				if(TruckDetection.f1)
+				if(TruckDetection.isTruckParked)
 				{
 					Canves.SetActive(true);
 				}
@@ -275,7 +275,7 @@ public class GameSetup : MonoBehaviour {
 		else 
 			if(Application.loadedLevelName == "level4" || Application.loadedLevelName == "level5")
 			{
-				if(TruckDetection.f1)
+				if(TruckDetection.isTruckParked)
 				{
 					Canves.SetActive(true);
 				}

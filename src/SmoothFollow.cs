@@ -53,13 +53,13 @@ public class SmoothFollow : MonoBehaviour
 				}
 				else if(Application.loadedLevelName == "level4" || Application.loadedLevelName == "level5")
 				{
-					// In level4 and level5 the dashboard shows only while TruckDetection.f1 is
+					// In level4 and level5 the dashboard shows only while TruckDetection.isTruckParked is
 					// false.
-					if(TruckDetection.f1)
+					if(TruckDetection.isTruckParked)
 					{
 							dashboard.SetActive(false); 
 					}
-					else if(!TruckDetection.f1)
+					else if(!TruckDetection.isTruckParked)
 					{
 							dashboard.SetActive(true); 
 					}
@@ -77,11 +77,11 @@ public class SmoothFollow : MonoBehaviour
 				}
 				else if(Application.loadedLevelName == "level4" || Application.loadedLevelName == "level5")
 				{
-					if(TruckDetection.f1)
+					if(TruckDetection.isTruckParked)
 					{
 							dashboard.SetActive(false); 
 					}
-					else if(!TruckDetection.f1)
+					else if(!TruckDetection.isTruckParked)
 					{
 							dashboard.SetActive(false); 
 					}

@@ -13,14 +13,14 @@ public class TruckDetection : MonoBehaviour
 	
 	public GameObject parking2;
 	
-	public static bool f1;
-	public static bool f2;
+	public static bool isTruckParked;
+	public static bool isCarParked;
 	
 	// Use this for initialization
 	void Start ()
 	{
-		f1 = false;
-		f2 = false;
+		isTruckParked = false;
+		isCarParked = false;
 		if (audio) {
 			audioSource = audio;
 		}
@@ -34,8 +34,8 @@ public class TruckDetection : MonoBehaviour
 	
 	void OnTriggerEnter(Collider colInfo)
 	{
-		if (colInfo.gameObject.tag == "truck" && !f1) {
-			f1 = true;
+		if (colInfo.gameObject.tag == "truck" && !isTruckParked) {
+			isTruckParked = true;
 			
 			truckfront.transform.GetChild (0).gameObject.SetActive (false);
 			
@@ -74,8 +74,8 @@ public class TruckDetection : MonoBehaviour
 			
 		}
 		
-		else if (colInfo.gameObject.tag == "car" && !f2) {
-			f2 = true;
+		else if (colInfo.gameObject.tag == "car" && !isCarParked) {
+			isCarParked = true;
 
 			truck2Front.GetComponent<Rigidbody> ().isKinematic = true;
 			truck2Front.GetComponent<Rotation> ().enabled  = false;

@@ -122,7 +122,7 @@ public class GoalTests
 	{
 		Trucks(6, "level4");
 		Engine.Contact(zone.collider, setup.transport.collider);
-		Assert.True(TruckDetection.f1);
+		Assert.True(TruckDetection.isTruckParked);
 		Assert.True(zone.truck2Front.activeSelf && zone.truck2Back.activeSelf && secondZone.gameObject.activeSelf);
 		Assert.False(setup.transport.activeSelf || setup.BackPart.activeSelf || zone.gameObject.activeSelf);
 		Assert.True(setup.transport.rigidbody.isKinematic && setup.BackPart.rigidbody.isKinematic);

@@ -28,7 +28,7 @@ static class H
 		MoPubAds.loaded.Clear();
 		MoPubAds.shown.Clear();
 		MoPubAds.bannerShown = false;
-		GameSetup.isLevelFinish = TruckDetection.f1 = TruckDetection.f2 = mainmenu.isBack = false;
+		GameSetup.isLevelFinish = TruckDetection.isTruckParked = TruckDetection.isCarParked = mainmenu.isBack = false;
 		TimeController.isGamePaused = TimeController.isTimeOver = false;
 		Forever.newf = null;
 	}

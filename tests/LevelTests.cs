@@ -97,7 +97,7 @@ public class LevelTests
 		foreach (string level in new[] { "level3", "level4", "level5", "level1" })
 		{
 			Level(level == "level1" ? 3 : 2 + level[5] - '0', level);
-			TruckDetection.f1 = level == "level5";
+			TruckDetection.isTruckParked = level == "level5";
 			setup.btn_Play();
 			Engine.Frame();
 			Rotation steering = setup.transport.GetComponent<Rotation>();

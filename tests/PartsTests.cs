@@ -46,8 +46,8 @@ public class PartsTests
 		foreach (int index in new[] { 5, 6, 7 })
 		{
 			Follow(index, true);
-			TruckDetection.f1 = index == 7;
-			TruckDetection.f1 = index == 7;
+			TruckDetection.isTruckParked = index == 7;
+			TruckDetection.isTruckParked = index == 7;
 			follow.SwitchCamera();
 			Engine.Frame();
 			Assert.Same(follow.targets[0], follow.target);
