@@ -69,12 +69,12 @@ public class GameDialogs : MonoBehaviour {
 		DisableVehControls(false);
 		ShowAdd();
 	}
-	public void Dia_Paused(bool a){
+	public void Dia_Paused(bool show){
 
-		paused.SetActive(a);
-		allBG.SetActive(a);
-		DisableVehControls(!a);
-		if(a){
+		paused.SetActive(show);
+		allBG.SetActive(show);
+		DisableVehControls(!show);
+		if(show){
 			MoPubAds.showBanner();
 		}else{
 				MoPubAds.hideBanner();
@@ -97,10 +97,10 @@ public class GameDialogs : MonoBehaviour {
 		ShowAdd();
 	}
 	
-	public void DisableVehControls(bool a){
-		gearpad.SetActive(a);
-		breakpad.SetActive(a);
-		racepad.SetActive(a);
+	public void DisableVehControls(bool active){
+		gearpad.SetActive(active);
+		breakpad.SetActive(active);
+		racepad.SetActive(active);
 		
 	}
 	
